@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ObservationTrigger : MonoBehaviour
+{
+    public Observation observation;
+    public void TriggerDialogue()
+    {
+        FindObjectOfType<ObservationManager>().StartDialogue(observation);
+    }
+}
