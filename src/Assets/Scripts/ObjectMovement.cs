@@ -48,7 +48,6 @@ public class ObjectMovement : MonoBehaviour
                     StartCoroutine(RunAway());
                 }
                 Vector3 target = Vector2.MoveTowards(transform.position, player.transform.position, runSpeed * -1f * Time.deltaTime);
-                transform.position = target;
                 if(target.y > transform.position.y)
                 {
                     anim.SetBool("facingUp", true);
@@ -56,6 +55,7 @@ public class ObjectMovement : MonoBehaviour
                 {
                     anim.SetBool("facingUp", false);
                 }
+                transform.position = target;
                 
             }
         }   

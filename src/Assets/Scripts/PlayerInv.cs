@@ -45,7 +45,9 @@ public class PlayerInv : MonoBehaviour
             {
                 audiosource.PlayOneShot(mirrorPickup);
                 fogColor = fog.GetComponent<ParticleSystem>().main.startColor;
-                fogColor.color = new Color(fogColor.color.r, fogColor.color.g, fogColor.color.g, fogColor.color.a - fogDecreaseAmount);
+                fogColor.color = new Color(fogColor.color.r, fogColor.color.g, fogColor.color.b, fogColor.color.a - fogDecreaseAmount);
+                ParticleSystem.MainModule fogMain = fog.GetComponent<ParticleSystem>().main;
+                fogMain.startColor = fogColor;
             }
             Destroy(collision.gameObject);
         }
