@@ -48,7 +48,7 @@ public static class Host
         foreach (GameObject obj in Engine.objects.Where(o => o.activeSelf))
         {
             Vector3 at = obj.transform.position;
-            screen.AppendLine(FormattableString.Invariant($"  {obj.name} ({at.x:F2}, {at.y:F2}) {obj.GetComponent<Animator>()}").TrimEnd());
+            screen.AppendLine(FormattableString.Invariant($"  {obj.name} ({at.x:F2}, {at.y:F2}) {obj.GetComponent<Animator>()}{obj.GetComponent<ParticleSystem>()?.main.startColor}").TrimEnd());
         }
         DialogueManager dialogue = UnityEngine.Object.FindObjectOfType<DialogueManager>();
         if (dialogue != null && dialogue.animator.GetBool("IsOpen"))
