@@ -19,9 +19,9 @@ namespace UnityEngine
         //runs to the first yield at once, the rest in the frames after
         public void StartCoroutine(IEnumerator routine)
         {
-            Routine started = new Routine { body = routine };
-            routines.Add(started);
-            Step(started);
+            Routine running = new Routine { body = routine };
+            routines.Add(running);
+            Step(running);
         }
 
         public void StopAllCoroutines()
