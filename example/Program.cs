@@ -35,7 +35,8 @@ public static class Host
         {
             Input.pressed.Add("space");
         }
-        for (int frame = 0; frame < Math.Max(1, (int)Math.Round(seconds / frameTime)); frame++)
+        int frames = Math.Max(1, (int)Math.Round(seconds / frameTime));
+        for (int frame = 0; frame < frames; frame++)
         {
             Engine.Frame(frameTime);
         }
