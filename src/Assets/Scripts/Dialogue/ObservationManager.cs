@@ -91,11 +91,6 @@ public class ObservationManager : MonoBehaviour
 
     public void EndDialogue()
     {
-        if (itemForChar != "")
-        {
-            player.GetComponent<PlayerInv>().inventory.Add(itemForChar);
-
-        }
         animator.SetBool("IsOpen", false);
         talking = false;
         canStartNew = false;
