@@ -28,10 +28,10 @@ public class LookAtObject : MonoBehaviour
                     //on trigger object gets dialogue stuff
                     dialogue = gameObject.GetComponent<ObservationTrigger>().observation;
                     dialogueManager.StartDialogue(dialogue);
-                }
-                if (giveCharObject != "")
-                {
-                    player.GetComponent<PlayerInv>().inventory.Add(giveCharObject);
+                    if (giveCharObject != "")
+                    {
+                        player.GetComponent<PlayerInv>().inventory.Add(giveCharObject);
+                    }
                 }
             }   
         }
