@@ -62,7 +62,6 @@ public static class Scenes
         inv.audiosource = audio;
         inv.observationManager = observationManager;
         inv.fog = fog;
-        inv.fogDecreaseAmount = 0.25f;
 
         //characters to talk to
         Character(Make("Ana", 2f, 0f), "key", "Hello.", "Take this key.");

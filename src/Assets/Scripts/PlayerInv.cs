@@ -13,7 +13,7 @@ public class PlayerInv : MonoBehaviour
     public ObservationManager observationManager;
     public GameObject fog;
     public GameObject fog2;
-    public float fogDecreaseAmount = 25f;
+    public float fogDecreaseAmount = .25f;
     private ParticleSystem.MinMaxGradient fogColor;
 
     //when you bump into an object that is a collectible
